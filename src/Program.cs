@@ -31,7 +31,7 @@ namespace ImportICalendar
                     {
                         string name = System.Security.SecurityElement.Escape(component.Summary);
                         string startDate = String.Format("{0}T{1}Z", dt.ToString("yyyy-MM-dd"), dt.ToString("HH:mm:ss"));
-                        string expiryDate = String.Format("{0}T{1}Z", dt.ToString("yyyy-MM-dd"), dt.ToString("HH:mm:ss"));
+                        string endDate = String.Format("{0}T{1}Z", dt.ToString("yyyy-MM-dd"), dt.ToString("HH:mm:ss"));
 
                         XmlDocument xmlDoc = new System.Xml.XmlDocument();
 
@@ -42,7 +42,7 @@ namespace ImportICalendar
                         string sb = "<Method ID=\"1\" Cmd=\"New\">";
                         sb += "<Field Name=\"Location\"></Field>";
                         sb += "<Field Name=\"EventDate\">" + startDate + "</Field>";
-                        sb += "<Field Name=\"EndDate\">" + expiryDate + "</Field>";
+                        sb += "<Field Name=\"EndDate\">" + endDate + "</Field>";
                         sb += "<Field Name=\"Description\">" + name + "</Field>";
                         sb += "<Field Name=\"Title\">" + name + "</Field>";
                         sb += "<Field Name=\"fAllDayEvent\">1</Field>";
